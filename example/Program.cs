@@ -17,6 +17,7 @@ public static class Program
         {
             Engine.Frame(0.1f, Array.ConvertAll(line.Split(' ', StringSplitOptions.RemoveEmptyEntries), Enum.Parse<KeyCode>));
             Scene scene = SceneManager.GetActiveScene();
+            // "game" holds the player, bubble, spawner and enemies.
             Console.WriteLine(scene.name != "game" ? scene.name : $"game: player x {player.transform.position.x:0.00} {(player.transform.localScale.x < 0 ? "left" : "right")}, bubble {bubble.transform.localScale.x:0.00} radius {bubble.radius:0.00}, enemies {scene.objects.Count - 3}");
         }
     }
